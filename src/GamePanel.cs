@@ -125,9 +125,8 @@ public class GamePanel : PanelBase<GamePanel>
     /// <param name="pro"></param>
     public void UpdateTeamProgress(float pro)
     {
-        // Team progress is used directly as the fill, while the label prints the same value as a
-        // percent.
-        imgTeamProgress.fillAmount = pro;
+        // Team progress is a percentage too, 0 to 100, like bomb progress.
+        imgTeamProgress.fillAmount = pro * .01f;
         txtTeamProgress.text = pro.ToString("0") + "%";
     }
 
@@ -253,6 +252,7 @@ public class GamePanel : PanelBase<GamePanel>
         // Shares imgHit with OnHit, so a headshot and a hit at once both set its color each frame.
         c.r = c.g = c.b = 1;
         c.a = .4f;
+        showHeadtime = 0;
         imgHeadShoot.gameObject.SetActive(true);
         while (showHeadtime < 1)
         {

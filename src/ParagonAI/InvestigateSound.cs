@@ -9,7 +9,7 @@ namespace ParagonAI{
 
 		public InvestigateSound(){}
 
-		public virtual void Inititae(){
+		public override void Initiate(){
 			base.Initiate();
 			radiusToCallOffSearch = baseScript.radiusToCallOffSearch;
 		}

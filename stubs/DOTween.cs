@@ -1,0 +1,2 @@
+// Stand-in for DOTween: TouchMenu imports the namespace and calls nothing of it.
+namespace DG.Tweening { }
