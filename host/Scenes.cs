@@ -59,6 +59,12 @@ public static class Scenes
             weapons.itemTransformList.Add(item);
         }
         Fill(weapons, weapons.UIGameObject.transform);
+        // The four stat upgrades sit in the upgrade view.
+        foreach (string stat in new[] { "Accuracy", "Damage", "FireRate", "ClipSize" })
+        {
+            Find(weapons, "btnUp" + stat).SetParent(weapons.imgUp.transform, false);
+            Find(weapons, "txtUp" + stat + "Price").SetParent(weapons.imgUp.transform, false);
+        }
         Make<SharePanel>(canvas);
         Make<TouchMenu>(canvas);
         // The messages sit on the canvas above every panel.
@@ -264,6 +270,11 @@ public static class Scenes
             go.AddComponent<Loading>();
         }
         return go;
+    }
+
+    static Transform Find(Component c, string field)
+    {
+        return ((Component)c.GetType().GetField(field).GetValue(c)).transform;
     }
 
     static GameObject Child(string name, Transform parent)
