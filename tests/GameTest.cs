@@ -52,6 +52,19 @@ public abstract class GameTest
         return Run("click MenuPanel.btnPlay", "click MapPanel.btnPlay");
     }
 
+    /// <summary>
+    /// What a call made as a shot or a blast would prints.
+    /// </summary>
+    protected static string Printed(System.Action call)
+    {
+        System.Action<string> output = Engine.Output;
+        string printed = "";
+        Engine.Output = line => printed += line + "\n";
+        call();
+        Engine.Output = output;
+        return printed;
+    }
+
     protected static GameObject Find(string name)
     {
         return Engine.Live().Find(g => g.name == name);
