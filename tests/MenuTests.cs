@@ -39,9 +39,9 @@ public class MenuTests : GameTest
     [Fact]
     public void TheCanvasMatchesHeightOnWideScreensAndWidthOnNarrowOnes()
     {
-        Assert.Equal(1, UnityEngine.Object.FindObjectOfType<CanvasScaler>().matchWidthOrHeight);
+        Assert.Equal(1, UnityEngine.Object.FindObjectsOfType<CanvasScaler>()[0].matchWidthOrHeight);
         Boot(1024, 768);
-        Assert.Equal(0, UnityEngine.Object.FindObjectOfType<CanvasScaler>().matchWidthOrHeight);
+        Assert.Equal(0, UnityEngine.Object.FindObjectsOfType<CanvasScaler>()[0].matchWidthOrHeight);
     }
 
     [Fact]

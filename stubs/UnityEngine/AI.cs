@@ -4,7 +4,6 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed { get; set; } = 3.5f;
-        public float stoppingDistance { get; set; }
         public Vector3 destination { get; set; }
         public float remainingDistance { get { return Vector3.Distance(transform.position, destination); } }
 
@@ -12,10 +11,6 @@ namespace UnityEngine.AI
 
         void Awake() { destination = transform.position; }
 
-        void Update()
-        {
-            if (remainingDistance > stoppingDistance)
-                transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
-        }
+        void Update() { transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime); }
     }
 }

@@ -10,12 +10,10 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool isPlaying { get; private set; }
 
-        static bool Audible(AudioSource s) { return !s.mute && !AudioListener.pause; }
-
         public void Play()
         {
             isPlaying = true;
-            if (Audible(this)) Engine.Print((loop ? "music " : "sound ") + clip.name);
+            if (!mute) Engine.Print((loop ? "music " : "sound ") + clip.name);
         }
         public void Stop()
         {
@@ -24,17 +22,7 @@ namespace UnityEngine
         }
         public void PlayOneShot(AudioClip clip)
         {
-            if (Audible(this)) Engine.Print("sound " + clip.name);
-        }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        internal static bool paused;
-        public static bool pause
-        {
-            get { return paused; }
-            set { if (paused != value) Engine.Print(value ? "audio paused" : "audio resumed"); paused = value; }
+            if (!mute) Engine.Print("sound " + clip.name);
         }
     }
 }

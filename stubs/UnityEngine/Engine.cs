@@ -72,7 +72,6 @@ namespace UnityEngine
             Time.t = 0;
             Time.frameCount = 0;
             Time.deltaTime = Time.unscaledDeltaTime = 0;
-            AudioListener.paused = false;
             QuitRequested = false;
             PlayerPrefs.Drop();
         }

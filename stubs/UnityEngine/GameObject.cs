@@ -53,14 +53,6 @@ namespace UnityEngine
             foreach (Component c in m_Components) if (c is T) r.Add((T)(object)c);
             return r.ToArray();
         }
-        public T GetComponentInChildren<T>()
-        {
-            if (!activeInHierarchy) return default(T);
-            T t = GetComponent<T>();
-            for (int i = 0; t == null && i < m_Transform.childCount; i++) t = m_Transform.GetChild(i).gameObject.GetComponentInChildren<T>();
-            return t;
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type componentType)
         {

@@ -14,7 +14,6 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => ReferenceEquals(c.owner, this) && c.name == methodName); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(c => c == routine); }
         public void StopAllCoroutines() { Engine.StopCoroutines(c => ReferenceEquals(c.owner, this)); }
     }
 

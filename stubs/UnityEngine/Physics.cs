@@ -23,9 +23,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public static class Physics
@@ -45,12 +42,6 @@ namespace UnityEngine
             return r.ToArray();
         }
 
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            RaycastHit hit;
-            return Linecast(start, end, out hit, layerMask, queryTriggerInteraction);
-        }
-
         // The nearest sphere the segment enters; spheres holding the start point are left out.
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = -1, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
@@ -66,8 +57,6 @@ namespace UnityEngine
                 if (!(s >= 0 && s <= 1 && s < best)) continue;
                 best = s;
                 hitInfo.collider = c;
-                hitInfo.point = start + d * s;
-                hitInfo.distance = d.magnitude * s;
             }
             return best <= 1;
         }

@@ -4,7 +4,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
@@ -14,7 +13,7 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene()
         {
             int i = Engine.activeScene;
-            return new Scene { name = i < 0 ? "" : Engine.sceneNames[i], buildIndex = i };
+            return new Scene { name = i < 0 ? "" : Engine.sceneNames[i] };
         }
     }
 }
