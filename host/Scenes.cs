@@ -58,7 +58,7 @@ public static class Scenes
             Fill(item, item.transform);
             weapons.itemTransformList.Add(item);
         }
-        Fill(weapons, weapons.UIGameObject.transform);
+        Fill(weapons, ui);
         // The four stat upgrades sit in the upgrade view.
         foreach (string stat in new[] { "Accuracy", "Damage", "FireRate", "ClipSize" })
         {
