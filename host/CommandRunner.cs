@@ -64,7 +64,7 @@ public class CommandRunner
         {
             Do(words);
         }
-        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is InvalidCastException)
         {
             Write(e.Message);
         }
