@@ -39,7 +39,7 @@ public static class Scenes
         Make<MenuPanel>(canvas);
         Make<SetPanel>(canvas);
         Make<ShopPanel>(canvas);
-        WeaponPanel weapons = Add<WeaponPanel>(canvas).GetComponent<WeaponPanel>();
+        WeaponPanel weapons = Add<WeaponPanel>(canvas);
         Transform ui = weapons.UIGameObject.transform;
         weapons.selectedWeapon = (SelectedWeapon)Part(typeof(SelectedWeapon), "selectedWeapon", ui);
         weapons.weaponItemContiner = (RectTransform)Child("weaponItemContiner", ui).transform;
@@ -171,7 +171,7 @@ public static class Scenes
 
     static T Make<T>(Transform parent) where T : Component
     {
-        T c = Add<T>(parent).GetComponent<T>();
+        T c = Add<T>(parent);
         FieldInfo ui = typeof(T).GetField("UIGameObject");
         Fill(c, ui == null ? c.transform : ((GameObject)ui.GetValue(c)).transform);
         return c;
@@ -180,7 +180,7 @@ public static class Scenes
     /// <summary>
     /// The object with its main component; a panel's UIGameObject comes first and starts hidden.
     /// </summary>
-    static Transform Add<T>(Transform parent) where T : Component
+    static T Add<T>(Transform parent) where T : Component
     {
         T c = Child(typeof(T).Name, parent).AddComponent<T>();
         FieldInfo ui = typeof(T).GetField("UIGameObject");
@@ -190,7 +190,7 @@ public static class Scenes
             go.SetActive(false);
             ui.SetValue(c, go);
         }
-        return c.transform;
+        return c;
     }
 
     /// <summary>

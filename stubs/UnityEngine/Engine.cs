@@ -37,7 +37,6 @@ namespace UnityEngine
 
         public static void Frame(float dt)
         {
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.t += Time.deltaTime;
             Time.frameCount++;
@@ -71,7 +70,7 @@ namespace UnityEngine
             Time.timeScale = 1;
             Time.t = 0;
             Time.frameCount = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.deltaTime = 0;
             QuitRequested = false;
             PlayerPrefs.Drop();
         }
@@ -191,7 +190,6 @@ namespace UnityEngine
         internal static double t;
         public static float time { get { return (float)t; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; internal set; }
     }
@@ -215,13 +213,18 @@ namespace UnityEngine
 
     public static class Resources
     {
-        // Finds Resources/<path>.* beside the program; only AudioClips.
+        static Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        // Finds Resources/<path>.* beside the program, once; only AudioClips.
         public static T Load<T>(string path) where T : Object
         {
+            Object asset;
+            if (loaded.TryGetValue(path, out asset)) return (T)asset;
             string full = Path.Combine(AppContext.BaseDirectory, "Resources", path), dir = Path.GetDirectoryName(full);
             if (typeof(T) != typeof(AudioClip) || !Directory.Exists(dir)) return null;
             string[] files = Directory.GetFiles(dir, Path.GetFileName(full) + ".*");
-            return files.Length == 0 ? null : (T)(Object)new AudioClip { name = Path.GetFileNameWithoutExtension(files[0]) };
+            if (files.Length == 0) return null;
+            return (T)(loaded[path] = new AudioClip { name = Path.GetFileNameWithoutExtension(files[0]) });
         }
     }
 
