@@ -126,7 +126,7 @@ public static class Scenes
         GameObject explosion = Template(new GameObject("Explosion"));
         ExplosionScript blast = explosion.AddComponent<ExplosionScript>();
         blast.layerMask = (1 << 9) | (1 << 11);
-        blast.explosionDamage = 50;
+        blast.explosionDamage = 100;
         CreateSoundScript sound = explosion.AddComponent<CreateSoundScript>();
         sound.teamsThatShouldHear = new int[] { 1 };
         // The explosion goes back to the pool a second after it starts, so the noise can't wait that long.

@@ -9,13 +9,20 @@ public class ParagonTests : GameTest
         return Object.FindObjectsOfType<BaseScript>();
     }
 
+    static float Blast(Transform hit)
+    {
+        return 100 * (1 - Vector3.Distance(hit.position, new Vector3(0, 1, 10)) / 5);
+    }
+
     [Fact]
     public void ABarrelExplodesOnItsSecondHitHurtingThePlayerAndEnemiesInRange()
     {
         StartLevel();
         Run("wait 2.1");
         Find("Player").transform.position = new Vector3(-2, 1, 8);
-        Rigidbody body = Enemies()[0].transform.GetChild(1).GetComponent<Rigidbody>();
+        GameObject far = Enemies()[0].gameObject;
+        far.transform.position = new Vector3(2.8f, 0, 12.8f);
+        Rigidbody body = far.transform.GetChild(1).GetComponent<Rigidbody>();
         Run("send Barrel Damage 30");
         Assert.NotNull(Find("Barrel"));
 
@@ -23,11 +30,14 @@ public class ParagonTests : GameTest
         Assert.Null(Find("Barrel"));
         GameObject explosion = Find("Explosion(Clone)");
         Assert.True(explosion.activeSelf);
-        Assert.Equal(80, Find("Player").GetComponent<HealthController>().health);
+        // The blast's 100 falls off with distance: the player, 2.83 away, loses 43.43, and the far
+        // enemy its head's share twice and its body's once.
+        Assert.Equal(56.57f, Find("Player").GetComponent<HealthController>().health, 2);
         string screen = Show();
         Assert.Contains("HitDir <HitDir>", screen);
-        Assert.Contains("imgHp <imgHp> fill 0.80", screen);
-        Assert.Empty(Enemies());
+        Assert.Contains("imgHp <imgHp> fill 0.57", screen);
+        Assert.Equal(far, Assert.Single(Enemies()).gameObject);
+        Assert.Equal(100 - 2 * Blast(far.transform.GetChild(0)) - Blast(body.transform), far.GetComponent<AgentHealth>().health, 2);
         Assert.NotEqual(Vector3.zero, body.velocity);
 
         Run("wait 1.1");

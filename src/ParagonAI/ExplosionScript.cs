@@ -41,13 +41,13 @@ namespace ParagonAI
                         switch (c.gameObject.layer)
                         {
                             case 9:
-                                c.GetComponent<HealthController>().ExplosionDamage(20, 1, transform.position - c.transform.position);
+                                c.GetComponent<HealthController>().ExplosionDamage(damage, 1, transform.position - c.transform.position);
                                 break;
                             case 11:
-                                c.GetComponent<Surface>().damageBase.ApplyDamage(explosionDamage, transform.position - c.transform.position, transform.position, transform, false, true);
+                                c.GetComponent<Surface>().damageBase.ApplyDamage(damage, transform.position - c.transform.position, transform.position, transform, false, true);
                                 break;
                             case 13:
-                                c.GetComponent<Surface>().damageBase.ApplyDamage(explosionDamage, Vector3.zero, transform.position, transform, false, true);
+                                c.GetComponent<Surface>().damageBase.ApplyDamage(damage, Vector3.zero, transform.position, transform, false, true);
                                 break;
                         }
                     }
