@@ -53,6 +53,8 @@ public class GamePanel : PanelBase<GamePanel>
     public Text txtWave;
     //子弹伤害数组
     public Text[] txtDamages;
+    //子弹伤害协程
+    private Coroutine[] damageRoutines;
     //子弹伤害显示起始坐标
     private Vector3 txtDamageFromPos;
     //子弹伤害结束时大小
@@ -88,6 +90,7 @@ public class GamePanel : PanelBase<GamePanel>
         // one start point.
         txtDamageFromPos = txtDamages[0].rectTransform.localPosition;
         txtDamageToScale = Vector3.one * 2;
+        damageRoutines = new Coroutine[txtDamages.Length];
     }
     /// <summary>
     /// 初始化助死模式HUD
@@ -285,6 +288,7 @@ public class GamePanel : PanelBase<GamePanel>
             imgWave.rectTransform.position = Vector3.Lerp(formPos, toPos, t);
             yield return 1;
         }
+        imgWave.rectTransform.position = formPos;
         imgWave.gameObject.SetActive(false);
         GameMgr.Instance.gameControll.PlayingSpawn();
     }
@@ -296,19 +300,20 @@ public class GamePanel : PanelBase<GamePanel>
     public void ShowDamage(float damage)
     {
         // Prefers a free damage text; when all are busy, index cycles through the array and reuses
-        // the oldest slot, restarting it with a second coroutine on the same text.
+        // the oldest slot, stopping its running coroutine before restarting it.
         for (int i = 0; i < txtDamages.Length; i++)
         {
             if (!txtDamages[i].gameObject.activeSelf)
             {
                 txtDamages[i].text = "-" + damage;
-                StartCoroutine(ShowItemDamage(txtDamages[i].rectTransform, txtDamages[i]));
+                damageRoutines[i] = StartCoroutine(ShowItemDamage(txtDamages[i].rectTransform, txtDamages[i]));
                 return;
             }
         }
 
         txtDamages[index].text = "-" + damage;
-        StartCoroutine(ShowItemDamage(txtDamages[index].rectTransform, txtDamages[index]));
+        StopCoroutine(damageRoutines[index]);
+        damageRoutines[index] = StartCoroutine(ShowItemDamage(txtDamages[index].rectTransform, txtDamages[index]));
         index++;
         if (index >= txtDamages.Length)
         {

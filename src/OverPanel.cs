@@ -38,8 +38,8 @@ public class OverPanel : PanelBase<OverPanel>
         imgHeadFinish.gameObject.SetActive(false);
         imgTimeFinish.gameObject.SetActive(false);
         imgKilledFinish.transform.localScale = Vector3.zero;
-        imgKilledFinish.transform.localScale = Vector3.zero;
-        imgKilledFinish.transform.localScale = Vector3.zero;
+        imgHeadFinish.transform.localScale = Vector3.zero;
+        imgTimeFinish.transform.localScale = Vector3.zero;
     }
     /// <summary>
     /// Coroutines are stopped before each scene load or level change so that none keeps running
@@ -84,6 +84,9 @@ public class OverPanel : PanelBase<OverPanel>
         imgKilledFinish.gameObject.SetActive(true);
         imgHeadFinish.gameObject.SetActive(true);
         imgTimeFinish.gameObject.SetActive(true);
+        imgKilledFinish.transform.localScale = Vector3.one;
+        imgHeadFinish.transform.localScale = Vector3.one;
+        imgTimeFinish.transform.localScale = Vector3.one;
         btnNext.interactable = oa.isWin;
 
         txtKilled.text = oa.killedNum.ToString() + "/" + oa.killedTarget;

@@ -144,7 +144,7 @@ public class Sign : MonoBehaviour
                 break;
             case 2:
                 PlayerManager.Instance.AddCoins(800);
-                MessageWindow.Instance.ShowMessageTusi("钻石+ 10");
+                MessageWindow.Instance.ShowMessageTusi("金币+ 800");
                 break;
             case 3:
                 PlayerManager.Instance.AddMedikit(5);

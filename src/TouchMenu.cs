@@ -43,7 +43,7 @@ public class TouchMenu : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDr
 
 		if(i == 0){
 			
-			if(!animator.GetAnimatorTransitionInfo(0).IsName("Idle")){
+			if(!animator.GetCurrentAnimatorStateInfo(0).IsName("Idle")){
 		
 				animator.SetTrigger("Idle");
 
@@ -54,7 +54,7 @@ public class TouchMenu : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IDr
 
 		}else{
 
-			if(!animator.GetAnimatorTransitionInfo(0).IsName("Shoot")){
+			if(!animator.GetCurrentAnimatorStateInfo(0).IsName("Shoot")){
 
 				animator.SetTrigger("Shoot");
 

@@ -260,6 +260,7 @@ public class WeaponPanel : PanelBase<WeaponPanel>
         {
             selectedWeapon.gameObject.SetActive(true);
             imgUp.gameObject.SetActive(false);
+            btnUpGrade.gameObject.SetActive(!WeaponManager.Instance.CurrentWeapon.AllMax);
         }
         else
         {

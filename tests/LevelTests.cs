@@ -71,6 +71,7 @@ public class LevelTests : GameTest
         Shoot(enemies[3].gameObject);
         Run("wait 0.1");
         Assert.Contains("txtWave \"波数 2\"", Show());
+        Assert.InRange(Find("imgWave").transform.position.x, 0, 100);
         Run("wait 2.1");
         screen = Show();
         Assert.Contains("txtTime \"00:04\"", screen);
@@ -162,7 +163,10 @@ public class LevelTests : GameTest
     public void AWinPaysTheRewardOnceRecordsTheGoalsAndNextPlaysTheNextMap()
     {
         StartLevel();
+        string[] icons = { "imgKilledFinish", "imgHeadFinish", "imgTimeFinish" };
+        Assert.All(icons, icon => Assert.Equal(Vector3.zero, Find(icon).transform.localScale));
         Run("wait 2.1", "send Barrel Damage 60", "wait 0.1");
+        Assert.All(icons, icon => Assert.Equal(Vector3.one, Find(icon).transform.localScale));
         string screen = Show();
         Assert.Contains("imgTitleFinish <imgTitleFinish>", screen);
         Assert.Contains("OverPanel/UIGameObject/txtKilled \"4/4\"", screen);

@@ -63,8 +63,10 @@ public class WeaponTests : GameTest
         Assert.Contains("imgDamage <imgDamage> fill 0.40", screen);
         Assert.Contains("imgUp/txtUpDamagePrice \"200\"", screen);
         Assert.Equal(19900, PlayerManager.Instance.Coins);
+        Run("click WeaponPanel.btnBack");
+        Assert.Contains("WeaponPanel/UIGameObject/btnUpGrade [button]", Show());
 
-        Run("click WeaponPanel.btnUpOnceWeapon");
+        Run("click WeaponPanel.btnUpGrade", "click WeaponPanel.btnUpOnceWeapon");
         Assert.Equal(14000, PlayerManager.Instance.Coins);
         screen = Show();
         Assert.Contains("txtLevelDamage \"最高级\"", screen);
@@ -74,6 +76,7 @@ public class WeaponTests : GameTest
         Run("click WeaponPanel.btnBack");
         screen = Show();
         Assert.DoesNotContain("imgUp/", screen);
+        Assert.DoesNotContain("btnUpGrade", screen);
         Assert.Contains("selectedWeapon/M4", screen);
         Run("click WeaponPanel.btnBack");
         Assert.Contains("MenuPanel/UIGameObject/btnBack", Show());

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Animator (triggers are printed) and AnimationCurve (linear).
+// Stand-in for the Unity engine: Animator (triggers are printed; a trigger moves it to the state of that name) and AnimationCurve (linear).
 using System;
 
 namespace UnityEngine
@@ -7,13 +7,13 @@ namespace UnityEngine
     {
         [NonSerialized] string last;
         public void SetTrigger(string name) { Engine.Print("animator " + name); last = name; }
-        public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex) { return new AnimatorTransitionInfo(last); }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(last); }
     }
 
-    public struct AnimatorTransitionInfo
+    public struct AnimatorStateInfo
     {
         string last;
-        internal AnimatorTransitionInfo(string last) { this.last = last; }
+        internal AnimatorStateInfo(string last) { this.last = last; }
         public bool IsName(string name) { return name == last; }
     }
 

@@ -13,6 +13,7 @@ namespace UnityEngine
             MethodInfo m = Engine.Method(GetType(), methodName);
             return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
+        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(c => c == routine); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => ReferenceEquals(c.owner, this) && c.name == methodName); }
         public void StopAllCoroutines() { Engine.StopCoroutines(c => ReferenceEquals(c.owner, this)); }
     }
