@@ -147,7 +147,7 @@ public static class Scenes
         return enemy;
     }
 
-    static GameObject HitBox(GameObject enemy, string name, Vector3 localPos, DamageBase health, bool head, float multiplyer)
+    static GameObject HitBox(GameObject enemy, string name, Vector3 localPos, DamageBase health, bool head, float multiplier)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(enemy.transform, false);
@@ -157,7 +157,7 @@ public static class Scenes
         HitBox box = go.AddComponent<HitBox>();
         box.helScript = health;
         box.head = head;
-        box.damageMultiplyer = multiplyer;
+        box.damageMultiplyer = multiplier;
         go.AddComponent<Surface>().damageBase = box;
         return go;
     }

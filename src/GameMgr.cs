@@ -29,7 +29,7 @@ public class GameMgr : MonoBehaviour
         AudioSourceManager.Instance.PlayBackGroundMusic("BGM");
     }
 
-    public void PlayerUesMedikit()
+    public void PlayerUseMedikit()
     {
         if (PlayerManager.Instance.Medikit <= 0)
         {

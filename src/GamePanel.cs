@@ -31,12 +31,12 @@ public class GamePanel : PanelBase<GamePanel>
     //血量改变HP条
     private Vector3 tempBig = Vector3.one * 1.02f;
     /// <summary>
-    /// tempBig and tempSmall are the two scales the HP bar pulses between; target and curret start
+    /// tempBig and tempSmall are the two scales the HP bar pulses between; target and current start
     /// at these values.
     /// </summary>
     private Vector3 tempSmall = Vector3.one * .95f;
     private Vector3 target = Vector3.one * 1.02f;
-    private Vector3 curret = Vector3.one * .95f;
+    private Vector3 current = Vector3.one * .95f;
     //游戏时间文字
     public Text txtTime;
     //击杀数文字
@@ -143,9 +143,9 @@ public class GamePanel : PanelBase<GamePanel>
         // The engine flag keeps a second pulse coroutine from starting while one runs;
         // HPBar(false) ends the loop on its next frame.
         if (!engine && startChange)         
-            StartCoroutine(HPBarChanage()); 
+            StartCoroutine(HPBarChange()); 
     }
-    IEnumerator HPBarChanage()
+    IEnumerator HPBarChange()
     {
         engine = true;
         while (startChange)
@@ -165,10 +165,10 @@ public class GamePanel : PanelBase<GamePanel>
                     target = tempSmall;
                 }
                 // Lerp starts from the actual scale, so flipping mid-way does not jump.
-                curret = imgHp.transform.parent.localScale;
+                current = imgHp.transform.parent.localScale;
             }
 
-            imgHp.transform.parent.localScale = Vector3.Lerp(curret, target, time);
+            imgHp.transform.parent.localScale = Vector3.Lerp(current, target, time);
             yield return 1;
         }
         engine = false;
@@ -194,7 +194,7 @@ public class GamePanel : PanelBase<GamePanel>
     //医疗包按钮
     void OnBtnMedikitClick()
     {
-        GameMgr.Instance.PlayerUesMedikit();
+        GameMgr.Instance.PlayerUseMedikit();
     }
 
 
@@ -277,18 +277,18 @@ public class GamePanel : PanelBase<GamePanel>
     }
     IEnumerator MoveTextWave()
     {
-        Vector3 formPos = imgWave.rectTransform.position;
+        Vector3 fromPos = imgWave.rectTransform.position;
         // Slides the wave banner 854 units right over two seconds (t grows by 0.5 per second),
         // then starts the wave's spawning, so spawning waits for the banner.
-        Vector3 toPos = new Vector3(formPos.x + 854, formPos.y, formPos.z);
+        Vector3 toPos = new Vector3(fromPos.x + 854, fromPos.y, fromPos.z);
         float t = 0;
         while (t < 1)
         {
             t += Time.deltaTime * .5f;
-            imgWave.rectTransform.position = Vector3.Lerp(formPos, toPos, t);
+            imgWave.rectTransform.position = Vector3.Lerp(fromPos, toPos, t);
             yield return 1;
         }
-        imgWave.rectTransform.position = formPos;
+        imgWave.rectTransform.position = fromPos;
         imgWave.gameObject.SetActive(false);
         GameMgr.Instance.gameControll.PlayingSpawn();
     }

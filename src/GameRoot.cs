@@ -10,7 +10,7 @@ public class GameRoot : MonoBehaviour
     public static GameRoot Instance;
 
     public BackPanel backPanel = BackPanel.No;
-    public bool fristShowSign = true;
+    public bool firstShowSign = true;
 
     void Awake()
     {

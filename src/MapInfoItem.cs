@@ -23,9 +23,9 @@ public class MapInfoItem : MonoBehaviour
     /// Locked maps return early with no click listener and no stars, so they can never be selected
     /// from this item.
     /// </summary>
-    public void Init(Map currentMap, Sprite[] sp,System.Action<int> dms)
+    public void Init(Map currentMap, Sprite[] sp,System.Action<int> onSelect)
     {
-        action = dms;
+        action = onSelect;
         id = currentMap.Id;
         // Shown level number is one-based, e.g. id 0 displays "1".
         level.text = (id + 1).ToString();

@@ -39,7 +39,7 @@ public class MapPanel : PanelBase<MapPanel>
     /// <summary>
     /// The container is centred on the selected map only the first time a map is shown.
     /// </summary>
-    bool isFristSet = true; 
+    bool isFirstSet = true; 
 
     void OnBtnGetFreeCoinsClick()
     {
@@ -149,7 +149,7 @@ public class MapPanel : PanelBase<MapPanel>
         imgSelected.gameObject.transform.parent = mapinfoitems[currentMap.Id].transform;
         imgSelected.gameObject.transform.localPosition = Vector3.zero;
        
-        if(isFristSet)
+        if(isFirstSet)
         {
             StartCoroutine(SetMapContainerPos());
         }
@@ -162,7 +162,7 @@ public class MapPanel : PanelBase<MapPanel>
         // Shifts the container so the selected item lines up horizontally with the panel.
         float dis = UIGameObject.transform.position.x - imgSelected.gameObject.transform.parent.transform.position.x;
         mapContatiner.transform.position += new Vector3(dis, 0, 0);
-        isFristSet = false;
+        isFirstSet = false;
     }
 
     void UpdateTop()

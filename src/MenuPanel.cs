@@ -27,7 +27,7 @@ public class MenuPanel : PanelBase<MenuPanel>
     public Text txtPlayerMedikit;
     public Text txtPlayerGrenade;
 
-    bool fristShow = true;
+    bool firstShow = true;
 
     public override void Awake()
     {
@@ -147,9 +147,9 @@ public class MenuPanel : PanelBase<MenuPanel>
         UpdateTop();
         // The sign shows once per run: the shared flag is cleared before ShowSign so that a
         // re-entrant Show cannot open it twice.
-        if (GameRoot.Instance.fristShowSign)
+        if (GameRoot.Instance.firstShowSign)
         {
-            GameRoot.Instance.fristShowSign = false;
+            GameRoot.Instance.firstShowSign = false;
             sign.ShowSign();
         }
     }

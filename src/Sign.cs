@@ -63,7 +63,7 @@ public class Sign : MonoBehaviour
     void OnBtnSignClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        GetArardAndUplastSign();
+        GetAwardAndUpdateLastSign();
         CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
 
@@ -128,7 +128,7 @@ public class Sign : MonoBehaviour
     }
 
     //领取奖励并更新签到时间
-    void GetArardAndUplastSign()
+    void GetAwardAndUpdateLastSign()
     {
         // signNum picks the day's reward, 0 through 6; any other value grants nothing but still
         // counts a sign-in.

@@ -71,7 +71,7 @@ public class Weapon
 
     public int NextAccuracyPrice { get { return NextPrice(AccuracyLevel); } }
     public int NextDamagePrice { get { return NextPrice(DamageLevel); } }
-    public int NextFireRatePrcie { get { return NextPrice(FireRateLevel); } }
+    public int NextFireRatePrice { get { return NextPrice(FireRateLevel); } }
     public int NextMagazineSizePrice { get { return NextPrice(MagazineSizeLevel); } }
 
     public bool AccuracyMax { get { return AccuracyLevel >= MaxLevel; } }

@@ -130,7 +130,7 @@ public class WeaponPanel : PanelBase<WeaponPanel>
     {
         if (!WeaponManager.Instance.CurrentWeapon.FireRateMax)
         {
-            if (PlayerManager.Instance.GetCoins(WeaponManager.Instance.CurrentWeapon.NextFireRatePrcie))
+            if (PlayerManager.Instance.GetCoins(WeaponManager.Instance.CurrentWeapon.NextFireRatePrice))
             {
                 WeaponManager.Instance.CurrentWeapon.FireRateLevel++;
                 UpdateWeaponInfo(WeaponManager.Instance.CurrentWeapon);
@@ -416,7 +416,7 @@ public class WeaponPanel : PanelBase<WeaponPanel>
         {
             txtUpFireRatePrice.gameObject.SetActive(true);
             txtLevelFireRate.text = "Lv." + (info.FireRateLevel + 1);
-            txtUpFireRatePrice.text = info.NextFireRatePrcie.ToString();
+            txtUpFireRatePrice.text = info.NextFireRatePrice.ToString();
             btnUpFireRate.interactable = true;
         }
         if (info.MagazineSizeMax)
