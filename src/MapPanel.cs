@@ -98,7 +98,7 @@ public class MapPanel : PanelBase<MapPanel>
         mapContatiner.sizeDelta = new Vector2(width, mapContatiner.sizeDelta.y);
         for (int i = 0; i < MapManager.Instance.mapList.Count; i++)
         {
-            MapInfoItem map = Instantiate<MapInfoItem>(mapInfoItem, mapContatiner);
+            MapInfoItem map = Instantiate(mapInfoItem, mapContatiner);
             mapinfoitems.Add(map);
             // Items get no sprite array, so their map images stay as set in the prefab.
             map.Init(MapManager.Instance.mapList[i],null, SelectedMap);

@@ -307,9 +307,8 @@ public class WeaponPanel : PanelBase<WeaponPanel>
 
         for (int i = 0; i < itemTransformList.Count; i++)
         {
-            // Compared as objects, so this is a reference match that ignores any overloaded ==.
             // With no match, the page and model stay unchanged.
-            if ((object)itemTransformList[i].weapon == (object)info)
+            if (itemTransformList[i].weapon == info)
             {
                 selectedWeapon.SetPageIndex(itemTransformList[i].thevalue);
                 itemTransformList[i].obj.SetActive(true);

@@ -23,7 +23,7 @@ namespace ParagonAI{
 		}
 		
 		IEnumerator MakeSound(){
-			yield return new WaitForSeconds((float)delayTime);
+			yield return new WaitForSeconds(delayTime);
 			// Alerts only the listed teams, within radius of this position.
 			ControllerScript.Instance.CreateSound(transform.position, radius, teamsThatShouldHear);
 		}

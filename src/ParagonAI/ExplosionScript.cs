@@ -19,7 +19,7 @@ namespace ParagonAI
         {
             // Yielding a plain value waits a single frame, not a second.
             yield return 1f;
-            Collider[] hitColliders = Physics.OverlapSphere(transform.position, explosionRadius, (int)layerMask, QueryTriggerInteraction.Ignore);
+            Collider[] hitColliders = Physics.OverlapSphere(transform.position, explosionRadius, layerMask, QueryTriggerInteraction.Ignore);
 
             for (int i = 0; i < hitColliders.Length; i++)
             {
@@ -27,7 +27,7 @@ namespace ParagonAI
 
                 // Skips the explosion's own object, and any collider whose centre has a masked
                 // collider between it and the blast.
-                if (hitColliders[i].transform != transform && !Physics.Linecast(hitColliders[i].transform.position, transform.position, out hit, (int)layerMask, QueryTriggerInteraction.Ignore))
+                if (hitColliders[i].transform != transform && !Physics.Linecast(hitColliders[i].transform.position, transform.position, out hit, layerMask, QueryTriggerInteraction.Ignore))
                 {
                     Collider c = hitColliders[i];
                     // Linear falloff: with damage 10 and radius 5, a target 2 away takes 10 × (1 −

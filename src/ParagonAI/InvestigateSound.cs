@@ -29,7 +29,7 @@ namespace ParagonAI{
 
 		public override void OnEndBehaviour(){
 			// The behaviour component removes itself when it ends.
-			Destroy((Object)this);
+			Destroy(this);
 		}
 	}
 }
