@@ -79,21 +79,21 @@ public class MenuPanel : PanelBase<MenuPanel>
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
         Hide();
-        PanelBase<MapPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        MapPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnBackClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
         Hide();
-        PanelBase<StartPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        StartPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnSetClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        PanelBase<SetPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        SetPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnRateClick()
     {
@@ -103,14 +103,14 @@ public class MenuPanel : PanelBase<MenuPanel>
     void OnBtnGetMedikitClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        PanelBase<ShopPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        ShopPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnGetGrenadeClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        PanelBase<ShopPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        ShopPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnShareClick()
     {
@@ -120,21 +120,21 @@ public class MenuPanel : PanelBase<MenuPanel>
     void OnBtnGetFreeCoinsClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        PanelBase<ShopPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        ShopPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnWeaponClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
         Hide();
-        PanelBase<WeaponPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        WeaponPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnShopClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        PanelBase<ShopPanel>.Instance.Show();
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        ShopPanel.Instance.Show();
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     /// <summary>
     /// Each show turns on the camera blur and refreshes the counts, because purchases in the shop

@@ -52,14 +52,14 @@ public class OverPanel : PanelBase<OverPanel>
         // The scene name is "Play" followed by the current map's SceneID, so scene names in the
         // build must follow that pattern.
         SceneManager.LoadScene("Play" + MapManager.Instance.currentMap.SceneID.ToString());
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnMenuClick()
     {
         StopAllCoroutines();
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
 		SceneManager.LoadScene(1);
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     void OnBtnNextClick()
     {
@@ -71,7 +71,7 @@ public class OverPanel : PanelBase<OverPanel>
             load.gameObject.SetActive(true);
         else
 		    SceneManager.LoadScene(1);
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("JniInit");
+        CallAndroid.GetInstance.CallingAndroid("JniInit");
     }
     /// <summary>
     /// Scores are shown as "achieved/target", for example "12/20". Each icon gets the finish sprite

@@ -75,7 +75,7 @@ public class SetPanel : PanelBase<SetPanel>
     public override void Hide()
     {
         base.Hide();
-        if (PanelBase<MenuPanel>.Instance.UIGameObject.activeSelf)
+        if (MenuPanel.Instance.UIGameObject.activeSelf)
         {
 
         }

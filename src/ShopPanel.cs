@@ -74,7 +74,7 @@ public class ShopPanel : PanelBase<ShopPanel>
     void OnBtnBackClick()
     {
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        PanelBase<MenuPanel>.Instance.UpdateTop();
+        MenuPanel.Instance.UpdateTop();
         Hide();
     }
     public override void Show()

@@ -36,7 +36,7 @@ public class StartPanel : PanelBase<StartPanel>
     {
         if (GameRoot.Instance.backPanel == BackPanel.MapPanel)
         {
-            PanelBase<MapPanel>.Instance.Show();
+            MapPanel.Instance.Show();
         }
         else
         {
@@ -46,16 +46,16 @@ public class StartPanel : PanelBase<StartPanel>
     void OnBtnPlayClick()
     {
         Hide();
-        PanelBase<MenuPanel>.Instance.Show();
+        MenuPanel.Instance.Show();
         AudioSourceManager.Instance.PlayButtonSound("ButtonClick");
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("kaishi");
+        CallAndroid.GetInstance.CallingAndroid("kaishi");
     }
     /// <summary>
     /// Exit only notifies the Android host and does not quit by itself.
     /// </summary>
     void OnBtnExitClick()
     {
-        Singleton<CallAndroid>.GetInstance.CallingAndroid("tuichu");
+        CallAndroid.GetInstance.CallingAndroid("tuichu");
     }
     void OnBtnMoreClick()
     {
@@ -63,6 +63,6 @@ public class StartPanel : PanelBase<StartPanel>
     }
     void ShowSharePanel()
     {
-        PanelBase<SharePanel>.Instance.ShowPanel();
+        SharePanel.Instance.ShowPanel();
     }
 }

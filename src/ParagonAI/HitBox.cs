@@ -28,7 +28,7 @@ namespace ParagonAI{
                 {
                     GameMgr.Instance.gameControll.headShootNum++;
                     AudioSourceManager.Instance.PlayGameSound("HeadShoot");
-                    PanelBase<GamePanel>.Instance.HeadShoot();
+                    GamePanel.Instance.HeadShoot();
                 }
             }
 			
