@@ -34,12 +34,9 @@ public class MenuPanel : PanelBase<MenuPanel>
         base.Awake();
         float designWidth = 854;
         float designHeight = 480;
-        float realWidth = 0;
-        float realHeight = 0;
+        float realWidth = Screen.width;
+        float realHeight = Screen.height;
         float enlarge = 0;
-
-        realWidth = Screen.width;
-        realHeight = Screen.height;
 
         // Design aspect is 854/480, about 1.78. A 4:3 screen gives 1.33, so enlarge is about 1.33;
         // a 2:1 screen leaves enlarge at 0.
